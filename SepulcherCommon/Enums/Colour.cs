@@ -1,0 +1,12 @@
+namespace SepulcherCommon.Enums
+{
+    public enum Colour
+    {
+        YELLOW,
+        BLUE,
+        RED,
+        GREEN,
+        PURPLE,
+        ORANGE
+    }
+}

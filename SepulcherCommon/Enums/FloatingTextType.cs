@@ -1,0 +1,10 @@
+namespace SepulcherCommon.Enums
+{
+    public enum FloatingTextType
+    {
+        DAMAGE,
+        EVADE,
+        FAIL,
+        HEAL
+    }
+}
