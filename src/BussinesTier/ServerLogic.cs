@@ -1,16 +1,15 @@
 using System;
 using System.Net.Sockets;
 using System.Threading;
-using Sepulcher.Logic.Information;
 using System.Runtime.Serialization;
 using SepulcherCommon.SystemCommands;
 using Sepulcher.XNA;
 using SepulcherCommon;
-using Sepulcher.ClientSide.Information.SkillTypes;
 using Sepulcher.ClientSide.Information;
 using Sepulcher.ClientSide.Information.HeroeTypes;
 using Sepulcher.ClientSide.GameLogic;
 using SepulcherCommon.GameCommands;
+using SepulcherCommon.Modules;
 
 namespace Sepulcher.BussinesTier
 {

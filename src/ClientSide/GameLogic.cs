@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using SepulcherCommon;
 using SepulcherCommon.Enums;
-using SepulcherCommon.Interfaces;
 using SepulcherCommons.Structures;
 using System;
 using System.Collections.Generic;
@@ -17,9 +16,7 @@ using Sepulcher.XNA.VisualEffects;
 using Sepulcher.XNA.Enums;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Sepulcher.ClientSide.Renderers;
 using Sepulcher.ClientSide.Information;
-using Sepulcher.ClientSide.Information.HeroeAttributesLabels;
 using Microsoft.Xna.Framework.Media;
 using Sepulcher.ClientSide.Information.HeroeTypes;
 using SepulcherCommon.Requests;
@@ -29,10 +26,9 @@ using SepulcherCommon.Modules;
 using SkinnedModel;
 using Sepulcher.BussinesTier;
 using SepulcherCommon.GameCommands;
-using Sepulcher.XNA.VisualEffects.Implementations;
 using Point = SepulcherCommons.Structures.Point;
 
-namespace Sepulcher.ClientSide
+namespace Sepulcher.ClientSide.GameLogic
 {
     class GameLogic : RenderScreen, ICommandAble, IXnaGame
     {
@@ -284,6 +280,7 @@ namespace Sepulcher.ClientSide
                     NewModelCommand NMC = (NewModelCommand)command;
                     // Dictionary.Add throws if the server sends the same model ID twice.
                     xnaHeroeDictionary.Add(NMC.ID, Convertor.heroeToXNAHeroe(this, ScreenManager.GraphicsDevice, floatingtextFont, NMC));
+                    if (NMC.PlayerID == gameInformation.PlayerID) actualHeroe = xnaHeroeDictionary[NMC.ID];
                     break;
                 case SepulcherCommandType.HIGHLIGHT:
                     HightlightCommand HLC = (HightlightCommand)command;

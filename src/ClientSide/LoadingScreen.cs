@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 
 using GameStateManagement;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;

@@ -10,7 +10,6 @@ using Cervebar.CtuFit.XnaGuiElements.Element;
 using Microsoft.Xna.Framework.Content;
 using Cervebar.CtuFit.XnaGuiElements.Element.Base.Layouts;
 using Cervebar.CtuFit.XnaGuiElements.Element.Base.AccessStrategy;
-using Cervebar.CtuFit.XnaGuiElements.Element.Factory;
 using Sepulcher.XNA;
 
 namespace Sepulcher.ClientSide

@@ -34,6 +34,7 @@ namespace ScreenNamespace
             // As a game component, the screen manager updates and draws through Components; the
             // Draw below clears the screen before it.
             Components.Add(screenManager);
+            Components.Add(new Sepulcher.XNA.MusicPlayer(this));
             IsMouseVisible = true;
 
             AddInitialScreens();
@@ -123,7 +124,7 @@ namespace ScreenNamespace
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
-        protected override void OnExiting(object sender, EventArgs args)
+        protected override void OnExiting(object sender, ExitingEventArgs args)
         {
             // Workers are stopped in the order they were registered, before base.OnExiting.
             foreach (IStopable thread in this.threadsRegistered)

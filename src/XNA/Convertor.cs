@@ -27,6 +27,7 @@ namespace Sepulcher.XNA {
 
         public static XnaHeroe heroeToXNAHeroe(IXnaGame game,GraphicsDevice graphics, SpriteFont font, NewModelCommand command) {
             XnaHeroe xnamodel = new XnaHeroe(game, graphics, command.Name, font);
+            xnamodel.ID = command.ID;
             xnamodel.setModel(modelDictionary[command.Type], command.Type);
 			// The command's 2D Y coordinate becomes world Z, and the hero is placed on the ground
 			// plane at Y 0.

@@ -12,7 +12,6 @@ using SepulcherCommons.Structures;
 
 using Sepulcher.XNA.VisualEffects;
 using Sepulcher.XNA;
-using Sepulcher.XNA.Utility;
 
 using SepulcherCommon.Enums;
 
@@ -101,6 +100,7 @@ namespace Sepulcher.XNA
         public void setModel(Model newModel, ModelType type)
         {
             model = newModel;
+            Type = type;
 
             defaultMatrix = Matrix.Identity;
 

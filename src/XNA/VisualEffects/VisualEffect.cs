@@ -1,9 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using SepulcherCommon.Resources;
 using SepulcherCommon;
-using Sepulcher.XNA.VisualEffects.Shaders;
-using Sepulcher.XNA.VisualEffects.Shaders.Shader;
 using Microsoft.Xna.Framework.Content;
 
 namespace Sepulcher.XNA.VisualEffects

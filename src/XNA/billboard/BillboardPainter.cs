@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Sepulcher.Models;
-using Sepulcher.XNA.Utils;
 
 namespace Sepulcher.XNA.billboard
 {

@@ -1,0 +1,18 @@
+// Stand-in for the Cervebar.CtuFit.XnaGuiElements GUI library (not available here), written from
+// the game's calls.
+namespace Cervebar.CtuFit.XnaGuiElements.Element.Base.AccessStrategy
+{
+    /// <summary>
+    /// The element is worked with the mouse, which is also what an element does without an access
+    /// set. The flag is kept as given; every caller passes false.
+    /// </summary>
+    public class MouseAccess
+    {
+        public bool Keyboard { get; private set; }
+
+        public MouseAccess(bool keyboard)
+        {
+            Keyboard = keyboard;
+        }
+    }
+}
