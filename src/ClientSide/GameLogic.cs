@@ -782,11 +782,11 @@ namespace Sepulcher.ClientSide.GameLogic
             KeyboardState ks7 = Keyboard.GetState();
             if(ks7.IsKeyDown(Keys.PageDown))
             {
-               // PageDown scales Y and Z toward zero by 10% each frame, e.g. Y 12 -> 10.8 -> 9.72.
-               // The look-at point is not moved, so both distance and angle change. Z is scaled in
-               // absolute world terms, not relative to the look-at point.
+               // PageDown brings the camera 10% nearer the look-at point each frame along Y and Z,
+               // e.g. Y 12 -> 10.8 -> 9.72. The look-at point is not moved, so both distance and
+               // angle change.
                cameraPosition.Y *= 0.9f;
-               cameraPosition.Z *= 0.9f;
+               cameraPosition.Z = cameraLookAt.Z + (cameraPosition.Z - cameraLookAt.Z) * 0.9f;
             }
 
             KeyboardState ksss1 = Keyboard.GetState();

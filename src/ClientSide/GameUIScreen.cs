@@ -74,14 +74,14 @@ namespace Sepulcher.ClientSide
             Icon portrait = new Icon(10, bar.Y + 10, 90, 90, content.Load<Texture2D>(heroe.PathMenuInformation));
             renderer.AddElement(portrait);
 
-            int x = 300;
+            int x = 320;
             foreach (Skill skill in heroe.skills.Values)
             {
-                SkillButton button = new SkillButton(60, 60, gameLogic, skill);
+                SkillButton button = new SkillButton(50, 50, gameLogic, skill);
                 button.LoadComponentContent(content);
-                button.Move(x, bar.Y + 25);
+                button.Move(x, bar.Y + 30);
                 renderer.AddElement(button);
-                x += 70;
+                x += 56;
             }
         }
 

@@ -83,7 +83,7 @@ namespace Sepulcher.ClientSide
                 textfieldServerIP.NotAffectedTexture = content.Load<Texture2D>("UI/Sepulchercomponents/textfield");
                 textfieldServerIP.HoverTexture = content.Load<Texture2D>("UI/Sepulchercomponents/textfield_HOVER");
                 textfieldServerIP.MaxText = 15;
-                textfieldServerIP.Text = "192.168.0.210";
+                textfieldServerIP.Text = System.Environment.GetEnvironmentVariable("SEPULCHER_SERVER_IP") ?? "192.168.0.210";
                 panelServerIP.AddElement(textfieldServerIP);
                 panel2.AddElement(panelServerIP);
 

@@ -9,6 +9,7 @@ using Cervebar.CtuFit.XnaGuiElements.Render;
 using GameStateManagement;
 using Microsoft.Xna.Framework.Input;
 using ScreenNamespace;
+using Sepulcher.ClientSide;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -100,6 +101,9 @@ namespace Sepulcher.Tests
         public void Click(int x, int y, int button)
         {
             Microsoft.Xna.Framework.Rectangle window = Gate.Window.ClientBounds;
+            // From outside the window, so that the window sees the pointer come in.
+            Xdotool("mousemove 0 0");
+            Frames(1);
             Xdotool("mousemove " + (window.X + x) + " " + (window.Y + y));
             Frames(2);
             Xdotool("mousedown " + button);
@@ -114,6 +118,17 @@ namespace Sepulcher.Tests
             {
                 process.WaitForExit();
             }
+        }
+
+        /// <summary>
+        /// Opens the lobby from the main menu, with the server IP setting pointed at this machine.
+        /// </summary>
+        public MultiplayerMenuScreen OpenLobby()
+        {
+            Environment.SetEnvironmentVariable("SEPULCHER_SERVER_IP", "127.0.0.1");
+            Click(Button(Screens[1], "Multiplayer"));
+            FramesUntil(() => Screens.Any(s => s is MultiplayerMenuScreen && s.ScreenState == ScreenState.Active));
+            return Top<MultiplayerMenuScreen>();
         }
 
         public void Dispose()
@@ -141,6 +156,13 @@ namespace Sepulcher.Tests
         {
             List<AbstractElement> all = new List<AbstractElement>();
             Open(Field<List<AbstractElement>>(Field<Renderer>(screen, "renderer"), "elements"), all);
+            return all;
+        }
+
+        public static List<AbstractElement> Elements(Panel panel)
+        {
+            List<AbstractElement> all = new List<AbstractElement>();
+            Open(new[] { panel }, all);
             return all;
         }
 

@@ -75,6 +75,12 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element.Base
             return data[ty * texture.Width + tx].A > 0;
         }
 
+        public override void Disable()
+        {
+            base.Disable();
+            Hover = Pressed = false;
+        }
+
         protected Texture2D CurrentTexture
         {
             get { return Pressed ? PressedTexture : Hover ? HoverTexture : NotAffectedTexture; }
