@@ -157,6 +157,7 @@ namespace SepulcherServer
                     break;
                 case SepulcherCommandType.USESKILLREQUEST:
                     UseSkillRequest use = (UseSkillRequest)command;
+                    Console.WriteLine(client.Name + " uses skill " + use.SkillNumber + " on " + use.Point + " from " + heroe.Point);
                     if (use.Point == null)
                         SendSkillReach(room, client, use.SkillNumber);
                     else

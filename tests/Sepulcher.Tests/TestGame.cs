@@ -131,6 +131,28 @@ namespace Sepulcher.Tests
             return Top<MultiplayerMenuScreen>();
         }
 
+        /// <summary>
+        /// Starts a game against the fake server the way the lobby does: the game logic and its
+        /// bar through the loading screen.
+        /// </summary>
+        public Sepulcher.ClientSide.GameLogic.GameLogic StartGame(int port)
+        {
+            Sepulcher.ClientSide.Information.GameInformation information = new Sepulcher.ClientSide.Information.GameInformation
+            {
+                Port = port,
+                ServerIP = "127.0.0.1",
+                RoomCode = "room1",
+                NumberOfPlayer = 1,
+                Heroe = Sepulcher.ClientSide.Information.HeroeTypes.Heroe.GetHeroe(SepulcherCommon.Enums.ModelType.Wizard),
+                Player = new Sepulcher.ClientSide.Information.HeroeTypes.Player("Bob")
+            };
+            GameUIScreen ui = new GameUIScreen(information);
+            Sepulcher.ClientSide.GameLogic.GameLogic logic = new Sepulcher.ClientSide.GameLogic.GameLogic(ui, information);
+            LoadingScreen.Load(Manager, true, null, logic, ui);
+            FramesUntil(() => Screens.Contains(ui) && ui.ScreenState == ScreenState.Active);
+            return logic;
+        }
+
         public void Dispose()
         {
             Gate.Dispose();
