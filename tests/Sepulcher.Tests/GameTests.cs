@@ -171,7 +171,7 @@ namespace Sepulcher.Tests
                 match.Server.Send(new ClearHightlightCommand(), new EffectCommand(2, EffectType.FIRE),
                     new FloatingTextCommand(2, FloatingTextType.DAMAGE, 3), new AttributesCommand(9, 5, 5, 1),
                     new PutModelOnPositionCommand(1, new Point(98, 98)));
-                match.Game.Frames(3);
+                match.Game.FramesUntil(() => match.Heroe.position.X == 98);
                 List<VisualEffect> effects = match.Logic.xnaHeroeDictionary[2].visualEffects;
                 Assert.Contains(effects, e => e is BillboardVisualEffect && ((BillboardVisualEffect)e).type == EffectType.FIRE);
                 Assert.Contains(effects, e => e is FloatingTextEffect && ((FloatingTextEffect)e).text == "3 Damage");

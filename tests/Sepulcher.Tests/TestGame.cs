@@ -101,15 +101,25 @@ namespace Sepulcher.Tests
         public void Click(int x, int y, int button)
         {
             Microsoft.Xna.Framework.Rectangle window = Gate.Window.ClientBounds;
-            // From outside the window, so that the window sees the pointer come in.
+            // From outside the window, then a second step inside it: the window takes the pointer
+            // from a motion within it. Each step waits until the game's mouse state shows it.
             Xdotool("mousemove 0 0");
             Frames(1);
-            Xdotool("mousemove " + (window.X + x) + " " + (window.Y + y));
-            Frames(2);
+            Xdotool("mousemove " + (window.X + x - 1) + " " + (window.Y + y));
+            Frames(1);
+            Xdotool("mousemove_relative 1 0");
+            FramesUntil(() => Mouse.GetState().Position == new Microsoft.Xna.Framework.Point(x, y));
             Xdotool("mousedown " + button);
-            Frames(2);
+            FramesUntil(() => Pressed(button));
             Xdotool("mouseup " + button);
-            Frames(2);
+            FramesUntil(() => !Pressed(button));
+            Frames(1);
+        }
+
+        private static bool Pressed(int button)
+        {
+            MouseState mouse = Mouse.GetState();
+            return (button == 1 ? mouse.LeftButton : mouse.RightButton) == ButtonState.Pressed;
         }
 
         private static void Xdotool(string arguments)

@@ -18,7 +18,7 @@ namespace Cervebar.CtuFit.XnaGuiElements.Elements.Menu
         private const int Gap = 10;
         private readonly List<AbstractButton> buttons = new List<AbstractButton>();
 
-        public int Selected { get; private set; }
+        private int selected;
 
         public void AddElement(AbstractButton button)
         {
@@ -46,9 +46,9 @@ namespace Cervebar.CtuFit.XnaGuiElements.Elements.Menu
                 return;
             }
             if (Input.KeyPressed(Keys.Down))
-                Selected = (Selected + 1) % buttons.Count;
+                selected = (selected + 1) % buttons.Count;
             if (Input.KeyPressed(Keys.Up))
-                Selected = (Selected + buttons.Count - 1) % buttons.Count;
+                selected = (selected + buttons.Count - 1) % buttons.Count;
 
             bool clicked = false;
             for (int i = 0; i < buttons.Count; i++)
@@ -57,18 +57,18 @@ namespace Cervebar.CtuFit.XnaGuiElements.Elements.Menu
                 {
                     // Only a pointer that moved selects, so the keys keep their choice.
                     if (Input.Mouse.Position != Input.PreviousMouse.Position || Input.LeftClick)
-                        Selected = i;
+                        selected = i;
                     clicked = Input.LeftClick;
                 }
             }
             for (int i = 0; i < buttons.Count; i++)
             {
-                buttons[i].Hover = i == Selected;
-                buttons[i].Pressed = i == Selected && (clicked || Input.Keyboard.IsKeyDown(Keys.Enter));
+                buttons[i].Hover = i == selected;
+                buttons[i].Pressed = i == selected && (clicked || Input.Keyboard.IsKeyDown(Keys.Enter));
             }
-            if ((clicked || Input.KeyPressed(Keys.Enter)) && buttons[Selected].ButtonAction_PRESS_KEY != null)
+            if ((clicked || Input.KeyPressed(Keys.Enter)) && buttons[selected].ButtonAction_PRESS_KEY != null)
             {
-                buttons[Selected].ButtonAction_PRESS_KEY();
+                buttons[selected].ButtonAction_PRESS_KEY();
             }
         }
 
