@@ -74,7 +74,7 @@ namespace Sepulcher.ClientSide
             Icon portrait = new Icon(10, bar.Y + 10, 90, 90, content.Load<Texture2D>(heroe.PathMenuInformation));
             renderer.AddElement(portrait);
 
-            int x = 320;
+            int x = 350;
             foreach (Skill skill in heroe.skills.Values)
             {
                 SkillButton button = new SkillButton(50, 50, gameLogic, skill);
