@@ -194,7 +194,8 @@ namespace SepulcherServer
                 else
                 {
                     int damage = skill == SkillNumber.FIVE ? 2 : 1;
-                    foreach (Creature hit in room.Creatures.Where(c => c != heroe && Shape(skill, target).Contains(c.Point)).ToList())
+                    List<Point> shape = Shape(skill, target);
+                    foreach (Creature hit in room.Creatures.Where(c => c != heroe && shape.Contains(c.Point)).ToList())
                         Hurt(room, hit, damage, SkillEffect(skill));
                 }
                 heroe.Actions--;
@@ -237,15 +238,14 @@ namespace SepulcherServer
         static void SendSkillReach(Room room, Client client, SkillNumber skill)
         {
             List<Point> reach = room.Tiles.Keys.Where(p => InReach(room, client.Heroe, p)).ToList();
-            ShapeType shape = skill == SkillNumber.TWO || skill == SkillNumber.FIVE ? ShapeType.CROSS : ShapeType.SINGLE;
-            Send(client, new SkillHightlightCommand(shape, skill == SkillNumber.THREE ? Colour.BLUE : Colour.RED, reach.Count));
+            Send(client, new SkillHightlightCommand(ShapeOf(skill), skill == SkillNumber.THREE ? Colour.BLUE : Colour.RED, reach.Count));
             foreach (Point p in reach)
                 Send(client, new HightlightCommand(p, Colour.PURPLE));
         }
 
         static void SendWalkable(Room room, Client client)
         {
-            foreach (Point p in room.Tiles.Keys.Where(p => !p.Equals(client.Heroe.Point) && FindPath(room, client.Heroe.Point, p, client.Heroe.Steps) != null))
+            foreach (Point p in Walks(room, client.Heroe.Point, client.Heroe.Steps).Keys.Where(p => !p.Equals(client.Heroe.Point)))
                 Send(client, new HightlightCommand(p, Colour.GREEN));
         }
 
@@ -271,10 +271,15 @@ namespace SepulcherServer
             }
         }
 
+        static ShapeType ShapeOf(SkillNumber skill)
+        {
+            return skill == SkillNumber.TWO || skill == SkillNumber.FIVE ? ShapeType.CROSS : ShapeType.SINGLE;
+        }
+
         static List<Point> Shape(SkillNumber skill, Point target)
         {
             List<Point> shape = new List<Point> { target };
-            if (skill == SkillNumber.TWO || skill == SkillNumber.FIVE)
+            if (ShapeOf(skill) == ShapeType.CROSS)
                 shape.AddRange(Neighbours(target));
             return shape;
         }
@@ -290,31 +295,41 @@ namespace SepulcherServer
         }
 
         /// <summary>
-        /// Breadth-first search over free tiles; the path leaves out the start and ends at the goal,
-        /// or is null when the goal is farther than maxSteps.
+        /// The path to the goal over free tiles, leaving out the start, or null when the goal is
+        /// not within maxSteps.
         /// </summary>
         static List<Point> FindPath(Room room, Point from, Point to, int maxSteps)
+        {
+            Dictionary<Point, Point> cameFrom = Walks(room, from, maxSteps);
+            if (to.Equals(from) || !cameFrom.ContainsKey(to))
+                return null;
+            List<Point> path = new List<Point>();
+            for (Point q = to; !q.Equals(from); q = cameFrom[q])
+                path.Insert(0, q);
+            return path;
+        }
+
+        /// <summary>
+        /// Breadth-first search over free tiles up to maxSteps from the start: each tile reached,
+        /// with the tile it was reached from (null for the start).
+        /// </summary>
+        static Dictionary<Point, Point> Walks(Room room, Point from, int maxSteps)
         {
             Dictionary<Point, Point> cameFrom = new Dictionary<Point, Point> { { from, null } };
             Queue<Point> open = new Queue<Point>();
             open.Enqueue(from);
-            while (open.Count > 0)
+            for (int step = 0; step < maxSteps && open.Count > 0; step++)
             {
-                Point p = open.Dequeue();
-                if (p.Equals(to))
-                {
-                    List<Point> path = new List<Point>();
-                    for (Point q = p; !q.Equals(from); q = cameFrom[q])
-                        path.Insert(0, q);
-                    return path.Count > 0 && path.Count <= maxSteps ? path : null;
-                }
-                foreach (Point n in Neighbours(p).Where(n => !cameFrom.ContainsKey(n) && Walkable(room, n)))
-                {
-                    cameFrom[n] = p;
-                    open.Enqueue(n);
-                }
+                Queue<Point> next = new Queue<Point>();
+                foreach (Point p in open)
+                    foreach (Point n in Neighbours(p).Where(n => !cameFrom.ContainsKey(n) && Walkable(room, n)))
+                    {
+                        cameFrom[n] = p;
+                        next.Enqueue(n);
+                    }
+                open = next;
             }
-            return null;
+            return cameFrom;
         }
 
         static IEnumerable<Point> Neighbours(Point p)
