@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Sepulcher.Tests
 {
-    [Collection("Game")]
     public class HightlightModuleTests
     {
         public HightlightModuleTests()

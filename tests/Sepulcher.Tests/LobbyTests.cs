@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Cervebar.CtuFit.XnaGuiElements.Element;
 using Cervebar.CtuFit.XnaGuiElements.Element.Base;
@@ -27,7 +29,8 @@ namespace Sepulcher.Tests
 
                 Assert.Contains(TestGame.Elements(credits).OfType<Label>(), l => TestGame.Field<string>(l, "text") == "The designers");
                 Assert.Equal(4, TestGame.Elements(credits).OfType<Icon>().Count());
-                Assert.Equal(4, TestGame.Elements(credits).OfType<Panel>().Count(p => TestGame.Elements(credits).OfType<Label>().Count(l => l.PositionY >= p.PositionY && l.PositionY < p.PositionY + p.Height) == 2));
+                Type[] row = { typeof(Icon), typeof(Label), typeof(Label) };
+                Assert.Equal(4, TestGame.Elements(credits).OfType<Panel>().Count(p => TestGame.Field<List<AbstractElement>>(p, "elements").Select(e => e.GetType()).SequenceEqual(row)));
 
                 game.FramesUntil(() => credits.ScreenState == GameStateManagement.ScreenState.Active);
                 game.Click(TestGame.Button(credits, "Back"));

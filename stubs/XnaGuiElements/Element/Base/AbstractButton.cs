@@ -50,8 +50,8 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element.Base
         }
 
         /// <summary>
-        /// Whether the point is on the button; with HIT_TEXTURE_ONLY, only where the texture that
-        /// is shown is not transparent.
+        /// Whether the point is on the button; with HIT_TEXTURE_ONLY, only where NotAffectedTexture
+        /// is not transparent.
         /// </summary>
         public bool IsHit(int x, int y)
         {
