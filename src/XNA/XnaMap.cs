@@ -97,8 +97,10 @@ namespace Sepulcher.XNA {
                         basicEffect.Texture = xnaTile.specialTexture;
 
 						// Apply must follow the per-tile texture and lighting changes, or the tile
-						// draws with the previous tile's state.
-						pass.Apply();
+						// draws with the previous tile's state. Switching lighting changes the
+						// effect's technique, so the current technique's pass is applied, not the
+						// pass taken before the loop.
+						basicEffect.CurrentTechnique.Passes[0].Apply();
 						xnaTile.CreateVertexBuffer();
 						// Draws two triangles from the six vertices bound by CreateVertexBuffer
 						// just before this call.

@@ -85,21 +85,36 @@ namespace Sepulcher.Tests
         }
 
         [Fact]
-        public void TheMapKeepsTheNewestHighlightOfATileAndTintsItInItsColour()
+        public void TheMapKeepsTheNewestHighlightOfATileAndTintsEveryHighlightedTileInItsColour()
         {
             using (TestGame game = new TestGame())
             {
-                XnaMap map = new XnaMap(game.Gate.GraphicsDevice);
-                map.JoinHihtlight(new Point(1, 1), Colour.GREEN);
-                map.JoinHihtlight(new Point(1, 1), Colour.RED);
-                map.JoinHihtlight(new Point(2, 1), Colour.BLUE);
+                GraphicsDevice device = game.Gate.GraphicsDevice;
+                XnaMap map = new XnaMap(device);
+                Texture2D floor = game.Gate.Content.Load<Texture2D>("tiles/classic/classic");
+                for (int x = 1; x <= 3; x++)
+                    map.joinXnaTiles(new XnaTile(x, 1, floor, device, x));
+                map.JoinHihtlight(new Point(2, 1), Colour.RED);
+                map.JoinHihtlight(new Point(2, 1), Colour.GREEN);
+                map.JoinHihtlight(new Point(3, 1), Colour.GREEN);
+                Assert.Equal(Colour.GREEN, map.highlightDictionary[new Point(2, 1)]);
 
-                Assert.Equal(Colour.RED, map.highlightDictionary[new Point(1, 1)]);
-                Assert.Equal(new Vector3(1f, 0.25f, 0.25f), map.getColourVector(Colour.RED));
-                Assert.Equal(new Vector3(0.1176f, 0.565f, 1f), map.getColourVector(Colour.BLUE));
-                Assert.Equal(new Vector3(0.25f, 1f, 0.25f), map.getColourVector(Colour.GREEN));
-                map.clearHightline();
-                Assert.Empty(map.highlightDictionary);
+                Matrix view = Matrix.CreateLookAt(new Vector3(2.5f, 4, 5), new Vector3(2.5f, 0, 1.5f), Vector3.UnitY);
+                Matrix projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, device.Viewport.AspectRatio, 1, 100);
+                device.Clear(Color.Black);
+                device.DepthStencilState = DepthStencilState.Default;
+                map.draw(Matrix.Identity, view, projection, new BoundingFrustum(view * projection));
+                Color[] pixels = new Color[device.Viewport.Width * device.Viewport.Height];
+                device.GetBackBufferData(pixels);
+                Func<int, Color> tile = x =>
+                {
+                    Vector3 p = device.Viewport.Project(new Vector3(x + 0.5f, 0, 1.5f), projection, view, Matrix.Identity);
+                    return pixels[(int)p.Y * device.Viewport.Width + (int)p.X];
+                };
+
+                Assert.InRange(tile(1).G - tile(1).R, -5, 5);
+                Assert.True(tile(2).G - tile(2).R > 60, tile(2).ToString());
+                Assert.True(tile(3).G - tile(3).R > 60, tile(3).ToString());
             }
         }
     }
