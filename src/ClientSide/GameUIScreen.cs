@@ -4,7 +4,6 @@ using Cervebar.CtuFit.XnaGuiElements.Render;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 using Sepulcher.ClientSide.Information;
 using Sepulcher.ClientSide.Information.HeroeTypes;
 using Sepulcher.ClientSide.SepulcherComponents;
@@ -14,7 +13,7 @@ namespace Sepulcher.ClientSide
     /// <summary>
     /// The bar at the bottom of the game: the hero's portrait, its current attributes against its
     /// maximum, a button for each of its skills and the players in the room. It shows once the game
-    /// logic has connected and registered itself, and it opens the exit dialog on Escape.
+    /// logic has connected and registered itself.
     /// </summary>
     class GameUIScreen : RenderScreen
     {
@@ -83,16 +82,6 @@ namespace Sepulcher.ClientSide
                 renderer.AddElement(button);
                 x += 56;
             }
-        }
-
-        protected override void checkEscape()
-        {
-            KeyboardState keyboardState = Keyboard.GetState();
-            if (gameLogic != null && keyboardState.IsKeyDown(Keys.Escape) && previousKeyboardState.IsKeyUp(Keys.Escape))
-            {
-                ScreenManager.AddScreen(new ExitGameScreen(null, this, gameLogic), null);
-            }
-            previousKeyboardState = keyboardState;
         }
 
         public override void Draw(GameTime gameTime)

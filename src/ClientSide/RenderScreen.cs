@@ -8,7 +8,8 @@ namespace Sepulcher.ClientSide
 {
     /// <summary>
     /// Base of the screens made of GUI elements: it updates its renderer while it has the focus
-    /// and is enabled, draws it, and unloads its content when it is removed.
+    /// and is enabled, checks Escape while it is enabled, draws the renderer, and unloads its
+    /// content when it is removed.
     /// </summary>
     class RenderScreen : GameScreen
     {
@@ -43,13 +44,17 @@ namespace Sepulcher.ClientSide
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
-            if (!otherScreenHasFocus && enabled && !IsExiting)
+            if (enabled && !IsExiting)
             {
-                if (renderer != null)
+                if (!otherScreenHasFocus && renderer != null)
                 {
                     renderer.Update(gameTime);
                 }
+                // The keys that checkEscape records are not kept: a screen's own key checks after
+                // this call compare with the keys of the last frame, which it recorded itself.
+                KeyboardState keys = previousKeyboardState;
                 checkEscape();
+                previousKeyboardState = keys;
             }
         }
 
