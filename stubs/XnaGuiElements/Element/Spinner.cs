@@ -48,7 +48,7 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element
         public Color TextColor { get; set; } = Color.White;
 
         public Spinner(int width, int height, int arrowSize, SpriteFont font, Texture2D background,
-            TextureCrate downArrow, TextureCrate upArrow, int value)
+            TextureCrate upArrow, TextureCrate downArrow, int value)
         {
             boxWidth = width;
             Width = width + arrowSize;
@@ -61,19 +61,6 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element
             up.ButtonAction_DOWN_LEFT = () => Step(1);
             down.ButtonAction_DOWN_LEFT = () => Step(-1);
             Move(0, 0);
-        }
-
-        /// <summary>
-        /// The arrows: UpArrow adds one, DownArrow takes one away.
-        /// </summary>
-        public AbstractButton UpArrow
-        {
-            get { return up; }
-        }
-
-        public AbstractButton DownArrow
-        {
-            get { return down; }
         }
 
         public int getValue()
