@@ -29,7 +29,7 @@ namespace SepulcherCommon.Modules
         public static Dictionary<Point, Colour> GetHightlight(Point target)
         {
             Dictionary<Point, Colour> result = new Dictionary<Point, Colour>(reachable);
-            if (target == null || !reachable.ContainsKey(target))
+            if (!reachable.ContainsKey(target))
             {
                 return result;
             }

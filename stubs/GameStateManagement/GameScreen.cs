@@ -26,7 +26,6 @@ namespace GameStateManagement
 
         public ScreenState ScreenState { get; protected set; } = ScreenState.TransitionOn;
         public bool IsExiting { get; protected internal set; }
-        public bool OtherScreenHasFocus { get; private set; }
         public ScreenManager ScreenManager { get; internal set; }
         public PlayerIndex? ControllingPlayer { get; internal set; }
 
@@ -36,7 +35,6 @@ namespace GameStateManagement
 
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            OtherScreenHasFocus = otherScreenHasFocus;
             if (IsExiting)
             {
                 ScreenState = ScreenState.TransitionOff;

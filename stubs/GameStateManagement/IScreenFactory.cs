@@ -1,22 +1,15 @@
 // Stand-in for the GameStateManagement screen library (not available here), written from the
 // game's calls.
-using System;
-
 namespace GameStateManagement
 {
     /// <summary>
-    /// Makes a screen of a given type; the game registers one as a service.
+    /// The screen factory that the game registers as a service; nothing asks it for a screen.
     /// </summary>
     public interface IScreenFactory
     {
-        GameScreen CreateScreen(Type screenType);
     }
 
     public class ScreenFactory : IScreenFactory
     {
-        public GameScreen CreateScreen(Type screenType)
-        {
-            return (GameScreen)Activator.CreateInstance(screenType);
-        }
     }
 }

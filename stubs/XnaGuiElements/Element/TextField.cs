@@ -67,7 +67,7 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element
         /// <summary>
         /// What a newly pressed key does to the text.
         /// </summary>
-        public void TypeKey(Keys key, bool shift)
+        private void TypeKey(Keys key, bool shift)
         {
             if (key == Keys.Back)
             {

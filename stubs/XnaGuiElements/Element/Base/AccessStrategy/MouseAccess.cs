@@ -4,15 +4,12 @@ namespace Cervebar.CtuFit.XnaGuiElements.Element.Base.AccessStrategy
 {
     /// <summary>
     /// The element is worked with the mouse, which is also what an element does without an access
-    /// set. The flag is kept as given; every caller passes false.
+    /// set. Every caller passes false for the keyboard.
     /// </summary>
     public class MouseAccess
     {
-        public bool Keyboard { get; private set; }
-
         public MouseAccess(bool keyboard)
         {
-            Keyboard = keyboard;
         }
     }
 }
