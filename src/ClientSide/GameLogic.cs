@@ -782,9 +782,9 @@ namespace Sepulcher.ClientSide.GameLogic
             KeyboardState ks7 = Keyboard.GetState();
             if(ks7.IsKeyDown(Keys.PageDown))
             {
-               // PageDown brings the camera 10% nearer the look-at point each frame along Y and Z,
-               // e.g. Y 12 -> 10.8 -> 9.72. The look-at point is not moved, so both distance and
-               // angle change.
+               // PageDown scales the camera's height 10% toward the ground (0) each frame, e.g.
+               // Y 12 -> 10.8 -> 9.72, and brings its Z 10% nearer the look-at point. The look-at
+               // point is not moved, so both distance and angle change.
                cameraPosition.Y *= 0.9f;
                cameraPosition.Z = cameraLookAt.Z + (cameraPosition.Z - cameraLookAt.Z) * 0.9f;
             }

@@ -220,6 +220,8 @@ namespace Sepulcher.Tests
         {
             using (Match match = new Match())
             {
+                // One update a frame: the fixed time step would catch up with several.
+                match.Game.Gate.IsFixedTimeStep = false;
                 match.Server.Send(new PutModelOnPositionCommand(1, new Point(99, 101)));
                 match.Game.FramesUntil(() => match.Heroe.position.X == 99);
                 match.Game.Key(Keys.Space);

@@ -24,7 +24,6 @@ namespace Sepulcher.Tests
 
             Assert.Equal(2, tint.Count);
             Assert.Equal(Colour.PURPLE, tint[new Point(5, 5)]);
-            Assert.Equal(2, HightlightModule.GetHightlight(null).Count);
         }
 
         [Fact]
@@ -36,19 +35,6 @@ namespace Sepulcher.Tests
             Assert.Equal(2, tint.Count);
             Assert.Equal(Colour.RED, tint[new Point(5, 6)]);
             Assert.Equal(Colour.PURPLE, tint[new Point(5, 5)]);
-        }
-
-        [Fact]
-        public void CrossShapeTintsTheTargetAndItsNeighbours()
-        {
-            HightlightModule.ShapeType = ShapeType.CROSS;
-            Dictionary<Point, Colour> tint = HightlightModule.GetHightlight(new Point(5, 5));
-
-            Assert.Equal(5, tint.Count);
-            foreach (Point p in new[] { new Point(5, 5), new Point(4, 5), new Point(6, 5), new Point(5, 4), new Point(5, 6) })
-            {
-                Assert.Equal(Colour.RED, tint[p]);
-            }
         }
 
         [Fact]

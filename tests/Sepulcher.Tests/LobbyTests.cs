@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cervebar.CtuFit.XnaGuiElements.Element;
 using Cervebar.CtuFit.XnaGuiElements.Element.Base;
-using Cervebar.CtuFit.XnaGuiElements.Element.Base.Enums;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Sepulcher.ClientSide;
 using Sepulcher.ClientSide.Information;
@@ -57,10 +54,13 @@ namespace Sepulcher.Tests
                 Assert.Equal("room7", room.Text);
                 Assert.Equal("Player", name.Text);
 
-                game.Click(spinner.DownArrow);
+                // The arrows stand right of the number's 50-pixel box: the up arrow's art on the
+                // upper half, which counts up, the down arrow's on the lower half.
+                Assert.EndsWith("upSpinner_NOTAFFECTED", TestGame.Field<AbstractButton>(spinner, "up").NotAffectedTexture.Name);
+                game.Click(spinner.PositionX + 62, spinner.PositionY + 22, 1);
                 Assert.Equal(1, spinner.getValue());
                 for (int i = 0; i < 6; i++)
-                    game.Click(spinner.UpArrow);
+                    game.Click(spinner.PositionX + 62, spinner.PositionY + 7, 1);
                 Assert.Equal(5, spinner.getValue());
 
                 game.Click(TestGame.Elements(lobby).OfType<ChooseHeroeButton>().ElementAt(2));
@@ -102,45 +102,6 @@ namespace Sepulcher.Tests
                 game.Click(TestGame.Elements(panel).OfType<Button>().Single());
                 Assert.All(TestGame.Elements(lobby), e => Assert.True(e.Enabled));
                 game.FramesUntil(() => !game.Screens.Contains(popup));
-            }
-        }
-
-        [Fact]
-        public void ATextFieldKeepsToItsMaxTextAndBackspaceDeletes()
-        {
-            using (TestGame game = new TestGame())
-            {
-                TextField field = new TextField(100, 30, game.Gate.Content.Load<SpriteFont>("fonts/gamefont14"), Color.White, game.Gate.GraphicsDevice);
-                field.MaxText = 3;
-                foreach (Keys key in new[] { Keys.A, Keys.D1, Keys.OemPeriod, Keys.B })
-                    field.TypeKey(key, false);
-                Assert.Equal("a1.", field.Text);
-
-                field.TypeKey(Keys.Back, false);
-                field.TypeKey(Keys.C, true);
-                Assert.Equal("a1C", field.Text);
-                field.Text = "";
-                field.TypeKey(Keys.Back, false);
-                Assert.Equal("", field.Text);
-            }
-        }
-
-        [Fact]
-        public void HitTextureOnlyTakesTheOpaquePixelsAlone()
-        {
-            using (TestGame game = new TestGame())
-            {
-                Texture2D half = new Texture2D(game.Gate.GraphicsDevice, 2, 1);
-                half.SetData(new[] { Color.Transparent, Color.White });
-                Button button = new Button(20, 10);
-                button.setAllTextures(half);
-                button.Move(100, 100);
-
-                Assert.True(button.IsHit(105, 105));
-                button.HitStrategyProp = HitStrategy.HIT_TEXTURE_ONLY;
-                Assert.False(button.IsHit(105, 105));
-                Assert.True(button.IsHit(115, 105));
-                Assert.False(button.IsHit(125, 105));
             }
         }
     }

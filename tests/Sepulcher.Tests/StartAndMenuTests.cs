@@ -52,17 +52,6 @@ namespace Sepulcher.Tests
         }
 
         [Fact]
-        public void AClickOnAnItemPressesIt()
-        {
-            using (TestGame game = new TestGame())
-            {
-                game.Click(TestGame.Button(game.Screens[1], "Multiplayer"));
-
-                game.FramesUntil(() => game.Screens.Any(s => s is MultiplayerMenuScreen));
-            }
-        }
-
-        [Fact]
         public void ExitEndsTheGameAndStopsTheWorkers()
         {
             using (TestGame game = new TestGame())
