@@ -98,8 +98,9 @@ namespace Sepulcher.XNA {
 
 						// Apply must follow the per-tile texture and lighting changes, or the tile
 						// draws with the previous tile's state. Switching lighting changes the
-						// effect's technique, so the current technique's pass is applied, not the
-						// pass taken before the loop.
+						// effect's technique, and the pass taken before the loop follows only on the
+						// call where the switch happens: the next lit tile would draw unlit. So the
+						// current technique's pass is applied.
 						basicEffect.CurrentTechnique.Passes[0].Apply();
 						xnaTile.CreateVertexBuffer();
 						// Draws two triangles from the six vertices bound by CreateVertexBuffer
