@@ -30,10 +30,10 @@ namespace Sepulcher.BussinesTier
 
         public Boolean RemoteInit()
         {
+            TcpClient client = new TcpClient();
             try
             {
                 GameInformation GI = xnaGame.getGameInformation();
-                TcpClient client = new TcpClient();
                 client.Connect(GI.ServerIP, GI.Port);
                 Console.WriteLine("Client Socket Program - Server Connected ...");
                 stream = client.GetStream();
@@ -52,6 +52,7 @@ namespace Sepulcher.BussinesTier
             }
             catch (Exception)
             {
+                client.Close();
                 return false;
             }
         }

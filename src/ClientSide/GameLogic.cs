@@ -289,7 +289,6 @@ namespace Sepulcher.ClientSide.GameLogic
                 case SepulcherCommandType.MOVE:
                     MoveCommand MC = (MoveCommand)command;
                     moveTo(MC.ModelID, MC.Point);
-                    moveTo(((MoveCommand)command).ModelID, ((MoveCommand)command).Point);
                     break;
                 case SepulcherCommandType.CLEARHIGHLIGHT:
                     clearHightligh();

@@ -78,7 +78,7 @@ namespace Sepulcher.ClientSide
             // Tinting by TransitionAlpha fades the image from black during transitions.
             spriteBatch.Draw(backgroundTexture, fullscreen, new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
             // Fixed 0.5 alpha; this layer does not follow the transition.
-            spriteBatch.Draw(textureSepulcherBlack, rectangleSepulcherBlack, new Color(1f, 1f, 1f, 0.5f));
+            spriteBatch.Draw(textureSepulcherBlack, rectangleSepulcherBlack, Color.White * 0.5f);
             spriteBatch.Draw(textureSepulcherTitle, rectangleSepulcherTitle, new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
 
             spriteBatch.End();

@@ -226,7 +226,7 @@ namespace Sepulcher.ClientSide
                 return "Player name can not be empty!";
             }
 
-            string pattern = @"(^[01]?\d\d?|2[0-4]\d|25[0-5])\." +
+            string pattern = @"^([01]?\d\d?|2[0-4]\d|25[0-5])\." +
               @"([01]?\d\d?|2[0-4]\d|25[0-5])\." +
               @"([01]?\d\d?|2[0-4]\d|25[0-5])\." +
               @"([01]?\d\d?|2[0-4]\d|25[0-5])$";

@@ -140,13 +140,13 @@ namespace Sepulcher.XNA
         }
 
         /// <summary>
-        /// Adds one more tile on top of the stack, so it becomes the next target. Run starts only
-        /// if at least two tiles were already queued, and a missing point throws
+        /// Adds one more tile on top of the stack, so it becomes the next target. Run starts once a
+        /// tile is already queued, so a walk of two tiles or more runs, and a missing point throws
         /// KeyNotFoundException.
         /// </summary>
         public void joinTileToPath(SepulcherCommons.Structures.Point point, Dictionary<SepulcherCommons.Structures.Point, XnaTile> xnaTileDictionary)
         {
-            if (path.Count > 1) playAnimation("Run"); 
+            if (path.Count > 0) playAnimation("Run"); 
             path.Push(xnaTileDictionary[point]);
         }
 

@@ -82,8 +82,8 @@ namespace Sepulcher.XNA {
 		}
 		public BoundingBox getBoundigBox() {
 
-            // The box is flat (Y 0) and covers x+1 to x+2 on X, so the frustum test uses a region
-            // shifted one unit from the drawn square.
+            // The box is flat (Y 0) and covers x+1 to x+2 on X: GameLogic draws the map with a
+            // world matrix moved one unit on X, so the box is the drawn square in world space.
             BoundingBox box = new BoundingBox(new Vector3(X+1, 0.0f, Z), new Vector3(X + 2, 0.0f, Z +1));
             return box;
 		}

@@ -110,6 +110,8 @@ namespace Sepulcher.Tests
                 GameLogic logic = game.StartGame(port);
 
                 Assert.Contains(TestGame.Elements(logic).OfType<Label>(), l => TestGame.Field<string>(l, "text") == "Server not connect.");
+                HeroeAttributes max = TestGame.Field<GameInformation>(logic, "gameInformation").Heroe.MaxAttr;
+                Assert.InRange(TestGame.Field<HeroeAttributes>(game.Top<GameUIScreen>(), "actualAttributes").Lifes, 1, max.Lifes);
                 game.Key(Keys.Escape);
                 ExitGameScreen dialog = game.Top<ExitGameScreen>();
                 Assert.Same(dialog, game.Screens.Last());
@@ -136,12 +138,15 @@ namespace Sepulcher.Tests
                 match.ClickTile(99, 99, 1);
 
                 bool passed = false;
+                int queued = 0;
                 match.Game.FramesUntil(() =>
                 {
                     passed |= match.Heroe.position.X == 101 && match.Heroe.position.Z == 100;
+                    queued = Math.Max(queued, match.Heroe.path.Count);
                     return !match.Heroe.isMoving();
                 });
                 Assert.True(passed);
+                Assert.Equal(2, queued);
                 Assert.Equal(new Vector3(101, 0, 101), match.Heroe.position);
 
                 match.ClickTile(98, 98, 1);

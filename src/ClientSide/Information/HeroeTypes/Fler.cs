@@ -15,10 +15,9 @@ namespace Sepulcher.ClientSide.Information.HeroeTypes {
             this.pathSmallMenuIcon_HOVER = "UI/bottomGameUI/heroes/wizardPortrait_HOVER";
             this.pathSmallMenuIcon_NOTSELECTED = "UI/bottomGameUI/heroes/wizardPortrait";
 
-			// Arguments are lives, armor, speed, actions; the starting values exceed the maximum
-			// for lives (10 against 6).
+			// Arguments are lives, armor, speed, actions; the wizard starts with full lives.
 			this.MaxAttr = new HeroeAttributes(6, 14, 11, 2);
-			this.ActualAttr = new HeroeAttributes(10, 10, 10, 2);
+			this.ActualAttr = new HeroeAttributes(6, 10, 10, 2);
 
             // Skill arguments are number, name, description, then pressed, not-affected and hover
             // texture paths; the _UP path is the not-affected one.
