@@ -82,7 +82,7 @@ namespace Sepulcher.ClientSide.GameLogic
 
         private bool enabled = true;
 
-        BoundingFrustum boundingFrustrum;
+        BoundingFrustum boundingFrustum;
 
         SoundEffect se;
 
@@ -91,10 +91,10 @@ namespace Sepulcher.ClientSide.GameLogic
         private bool iscorrectRemoteInit;
         GameUIScreen ui;
 
-        public GameLogic(GameUIScreen ui, GameInformation gameInforamtion)
+        public GameLogic(GameUIScreen ui, GameInformation gameInformation)
         {
             this.ui = ui;
-            this.gameInformation = gameInforamtion;
+            this.gameInformation = gameInformation;
 
         }
 
@@ -134,8 +134,8 @@ namespace Sepulcher.ClientSide.GameLogic
             // the failure path leaves no reference to serverLogic with them.
             ui.registerGameLogic(this);
 
-            ScreenNamespace.Gate gg = (ScreenNamespace.Gate)base.ScreenManager.Game;
-            gg.registerToClose(serverLogic);
+            ScreenNamespace.Gate gate = (ScreenNamespace.Gate)base.ScreenManager.Game;
+            gate.registerToClose(serverLogic);
 
             renderer = new SimpleRender(base.ScreenManager.GraphicsDevice);
             
@@ -239,8 +239,8 @@ namespace Sepulcher.ClientSide.GameLogic
                 floatingtextFont = content.Load<SpriteFont>("Font");
 
                 // viewMatrix has not been built yet at this point (it is still its default value).
-                // Draw resets boundingFrustrum.Matrix each frame before use.
-                boundingFrustrum = new BoundingFrustum(viewMatrix * projectionMatrix);
+                // Draw resets boundingFrustum.Matrix each frame before use.
+                boundingFrustum = new BoundingFrustum(viewMatrix * projectionMatrix);
 
                 // Convertor reads these static dictionaries when it turns NEWTILE and NEWMODEL
                 // commands into scene objects. They must be assigned before any command is
@@ -284,14 +284,14 @@ namespace Sepulcher.ClientSide.GameLogic
                     break;
                 case SepulcherCommandType.HIGHLIGHT:
                     HightlightCommand HLC = (HightlightCommand)command;
-                    xnaMap.JoinHihtlight(HLC.Point, HLC.Colour);
+                    xnaMap.JoinHighlight(HLC.Point, HLC.Colour);
                     break;
                 case SepulcherCommandType.MOVE:
                     MoveCommand MC = (MoveCommand)command;
                     moveTo(MC.ModelID, MC.Point);
                     break;
                 case SepulcherCommandType.CLEARHIGHLIGHT:
-                    clearHightligh();
+                    clearHighlight();
                     break;
                 case SepulcherCommandType.PUTMODELONPOSITION:
                     PutModelOnPositionCommand PMOP = (PutModelOnPositionCommand)command;
@@ -311,7 +311,7 @@ namespace Sepulcher.ClientSide.GameLogic
                     solveFloatingText((FloatingTextCommand)command);
                     break;
                 case SepulcherCommandType.KILLCREATURE:
-                    killCreatute((KillCreatureCommand)command);
+                    killCreature((KillCreatureCommand)command);
                     break;
                 case SepulcherCommandType.ATTRIBUTES:
                     AttributesCommand AC = (AttributesCommand)command;
@@ -338,7 +338,7 @@ namespace Sepulcher.ClientSide.GameLogic
         /// Unknown IDs are ignored. The death animation plays while the hero stays in the
         /// dictionary; it is removed later only if its update adds its ID to outModel.
         /// </summary>
-        private void killCreatute(KillCreatureCommand command)
+        private void killCreature(KillCreatureCommand command)
         {
             if (!xnaHeroeDictionary.ContainsKey(command.ID))
                 return;
@@ -419,15 +419,15 @@ namespace Sepulcher.ClientSide.GameLogic
             serverLogic.Write(new UseSkillRequest(skillnumber, null));
         }
 
-        public void clearHightligh()
+        public void clearHighlight()
         {
-            xnaMap.clearHightline();
+            xnaMap.clearHighlight();
         }
 
         /// <summary>
         /// Mouse input on the map is blocked while any hero is still walking a path.
         /// </summary>
-        public bool isMouseClicEnable()
+        public bool isMouseClickEnable()
         {
             foreach (XnaHeroe h in xnaHeroeDictionary.Values)
             {
@@ -458,7 +458,7 @@ namespace Sepulcher.ClientSide.GameLogic
 
             Matrix world = Matrix.CreateTranslation(0, 0, 0);
 
-            Vector3 nearPoints = ScreenManager.GraphicsDevice.Viewport.Unproject(nearsource,
+            Vector3 nearPoint = ScreenManager.GraphicsDevice.Viewport.Unproject(nearsource,
                 projectionMatrix,
                 viewMatrix,
                 world);
@@ -469,9 +469,9 @@ namespace Sepulcher.ClientSide.GameLogic
                 world);
 
             // Create a ray from the near clip plane to the far clip plane.
-            Vector3 direction = farPoint - nearPoints;
+            Vector3 direction = farPoint - nearPoint;
             direction.Normalize();
-            Ray pickRay = new Ray(nearPoints, direction);
+            Ray pickRay = new Ray(nearPoint, direction);
 
             return pickRay;
         }
@@ -496,7 +496,7 @@ namespace Sepulcher.ClientSide.GameLogic
             // index of -1 means no tile was hit.
             for (int i = 0; i < xnaTileArr.Length; i++)
             {
-                BoundingBox box = xnaTileArr[i].getBoundigBox();              
+                BoundingBox box = xnaTileArr[i].getBoundingBox();              
 
                 float? result = ray.Intersects(box);
 
@@ -528,7 +528,7 @@ namespace Sepulcher.ClientSide.GameLogic
 
             rightClick();
             
-            if (isMouseClicEnable() == false)
+            if (isMouseClickEnable() == false)
             {
                 return;
             }
@@ -556,7 +556,7 @@ namespace Sepulcher.ClientSide.GameLogic
 
                 for (int i = 0; i < xnaTileArr.Length; i++)
                 {
-                    BoundingBox box = xnaTileArr[i].getBoundigBox();
+                    BoundingBox box = xnaTileArr[i].getBoundingBox();
 
                     float? result = ray.Intersects(box);
 
@@ -633,7 +633,7 @@ namespace Sepulcher.ClientSide.GameLogic
             return outModel;
         }
 
-        public EffectPool geteffectPool()
+        public EffectPool getEffectPool()
         {
             return effectPool;
         }
@@ -893,13 +893,13 @@ namespace Sepulcher.ClientSide.GameLogic
             ScreenManager.GraphicsDevice.SamplerStates[0] = SamplerState.LinearWrap;
 
             // The frustum is updated from the current view before culling the map and heroes.
-            boundingFrustrum.Matrix = viewMatrix * projectionMatrix;
+            boundingFrustum.Matrix = viewMatrix * projectionMatrix;
 
-            xnaMap.draw(cameraMatrix, viewMatrix, projectionMatrix, boundingFrustrum);
+            xnaMap.draw(cameraMatrix, viewMatrix, projectionMatrix, boundingFrustum);
 
             foreach (XnaHeroe xh in xnaHeroeDictionary.Values)
             {
-                xh.Draw(boundingFrustrum, viewMatrix, projectionMatrix);
+                xh.Draw(boundingFrustum, viewMatrix, projectionMatrix);
             }
 
             base.Draw(gameTime);

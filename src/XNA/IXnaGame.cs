@@ -13,7 +13,7 @@ namespace Sepulcher.XNA
         void wantUseSkill(SkillNumber skillnumber);
         List<int> getOutModel();
 
-        EffectPool geteffectPool();
+        EffectPool getEffectPool();
         /// <summary>
         /// Only X and Z are exposed, giving the camera position on the ground plane.
         /// </summary>

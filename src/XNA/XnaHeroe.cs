@@ -249,7 +249,7 @@ namespace Sepulcher.XNA
 
             foreach (VisualEffect ve in outEffect)
             {
-                xnaGame.geteffectPool().returnEffect(ve);
+                xnaGame.getEffectPool().returnEffect(ve);
                 visualEffects.Remove(ve);
                 
             }

@@ -67,7 +67,7 @@ namespace Sepulcher.XNA {
 
 		}
 
-		public void draw(Matrix cameraMatrix, Matrix viewMatrix, Matrix projectionMatrix, BoundingFrustum boundingFrustrum) {
+		public void draw(Matrix cameraMatrix, Matrix viewMatrix, Matrix projectionMatrix, BoundingFrustum boundingFrustum) {
         
 			// Cleared first so tiles from the previous frame are not kept in the on-screen list.
 			tileOnScreen.Clear();
@@ -79,7 +79,7 @@ namespace Sepulcher.XNA {
 
 			foreach (EffectPass pass in basicEffect.CurrentTechnique.Passes) {
 				foreach (XnaTile xnaTile in xnaTileDictionary.Values) {
-					if (boundingFrustrum.Intersects(xnaTile.getBoundigBox())) {
+					if (boundingFrustum.Intersects(xnaTile.getBoundingBox())) {
                         tileOnScreen.Add(xnaTile);
 						// Lighting is switched per tile because the effect is shared:
 						// unhighlighted tiles draw unlit, highlighted ones take their colour from
@@ -122,14 +122,14 @@ namespace Sepulcher.XNA {
 		/// Replaces any highlight already set on the point, so each point keeps only its newest
 		/// colour.
 		/// </summary>
-		public void JoinHihtlight(Point point, Colour colour) {
+		public void JoinHighlight(Point point, Colour colour) {
 			if (highlightDictionary.ContainsKey(point)) {
 				highlightDictionary.Remove(point);
 			}
 			highlightDictionary.Add(point, colour);
 		}
 
-		public void clearHightline() {
+		public void clearHighlight() {
 			highlightDictionary.Clear();
 		}
 		

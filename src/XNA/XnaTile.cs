@@ -80,7 +80,7 @@ namespace Sepulcher.XNA {
 		public BoundingSphere getBoundingSphere() {
             return new BoundingSphere(new Vector3(X, 0.0f, -Z), 1.0f);
 		}
-		public BoundingBox getBoundigBox() {
+		public BoundingBox getBoundingBox() {
 
             // The box is flat (Y 0) and covers x+1 to x+2 on X: GameLogic draws the map with a
             // world matrix moved one unit on X, so the box is the drawn square in world space.

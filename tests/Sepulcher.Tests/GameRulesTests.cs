@@ -94,9 +94,9 @@ namespace Sepulcher.Tests
                 Texture2D floor = game.Gate.Content.Load<Texture2D>("tiles/classic/classic");
                 for (int x = 1; x <= 3; x++)
                     map.joinXnaTiles(new XnaTile(x, 1, floor, device, x));
-                map.JoinHihtlight(new Point(2, 1), Colour.RED);
-                map.JoinHihtlight(new Point(2, 1), Colour.GREEN);
-                map.JoinHihtlight(new Point(3, 1), Colour.GREEN);
+                map.JoinHighlight(new Point(2, 1), Colour.RED);
+                map.JoinHighlight(new Point(2, 1), Colour.GREEN);
+                map.JoinHighlight(new Point(3, 1), Colour.GREEN);
                 Assert.Equal(Colour.GREEN, map.highlightDictionary[new Point(2, 1)]);
 
                 Matrix view = Matrix.CreateLookAt(new Vector3(2.5f, 4, 5), new Vector3(2.5f, 0, 1.5f), Vector3.UnitY);

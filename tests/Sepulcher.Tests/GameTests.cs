@@ -134,7 +134,7 @@ namespace Sepulcher.Tests
                 match.Server.Send(new ClearHightlightCommand(), new MoveCommand(1, new Point(101, 101)), new MoveCommand(1, new Point(101, 100)));
                 match.Game.FramesUntil(() => match.Heroe.isMoving());
                 Assert.Empty(match.Logic.xnaMap.highlightDictionary);
-                Assert.False(match.Logic.isMouseClicEnable());
+                Assert.False(match.Logic.isMouseClickEnable());
                 match.ClickTile(99, 99, 1);
 
                 bool passed = false;
