@@ -301,9 +301,7 @@ namespace Sepulcher.ClientSide.GameLogic
                     xnaHeroeDictionary[PMOP.ModelID].position.Z = PMOP.Point.Y;
                     break;
                 case SepulcherCommandType.EFFECT:
-                    EffectCommand EC = (EffectCommand)command;
-                    
-                    solveEffectCommand(EC);
+                    solveEffectCommand((EffectCommand)command);
                     break;
                 case SepulcherCommandType.PING:
                     break;
@@ -453,10 +451,10 @@ namespace Sepulcher.ClientSide.GameLogic
             int x = mouseState.X;
             int y = mouseState.Y;
 
-            Vector3 nearsource = new Vector3((float)x, (float)y, 0f);
-            Vector3 farsource = new Vector3((float)x, (float)y, 1f);
+            Vector3 nearsource = new Vector3(x, y, 0f);
+            Vector3 farsource = new Vector3(x, y, 1f);
 
-            Matrix world = Matrix.CreateTranslation(0, 0, 0);
+            Matrix world = Matrix.Identity;
 
             Vector3 nearPoint = ScreenManager.GraphicsDevice.Viewport.Unproject(nearsource,
                 projectionMatrix,
@@ -730,47 +728,40 @@ namespace Sepulcher.ClientSide.GameLogic
                 endTurn();
             }
 
-            KeyboardState ks1 = Keyboard.GetState();
             // Space is checked without an edge test, so the camera re-centers every frame while
             // the key is held. actualHeroe must be set before this, or the access to
             // actualHeroe.ID fails.
-            if (ks1.IsKeyDown(Keys.Space))
+            if (ks.IsKeyDown(Keys.Space))
             {
                 centerCamera(actualHeroe.ID);
             }
 
-            KeyboardState ks2 = Keyboard.GetState();
-            if (ks2.IsKeyDown(Keys.Q) && previousKeyboardState.IsKeyUp(Keys.Q))
+            if (ks.IsKeyDown(Keys.Q) && previousKeyboardState.IsKeyUp(Keys.Q))
             {
                 wantUseSkill(SkillNumber.ONE);
             }
 
-            KeyboardState ks3 = Keyboard.GetState();
-            if (ks3.IsKeyDown(Keys.W) && previousKeyboardState.IsKeyUp(Keys.W))
+            if (ks.IsKeyDown(Keys.W) && previousKeyboardState.IsKeyUp(Keys.W))
             {
                 wantUseSkill(SkillNumber.TWO);
             }
 
-            KeyboardState ks4 = Keyboard.GetState();
-            if (ks4.IsKeyDown(Keys.E) && previousKeyboardState.IsKeyUp(Keys.E))
+            if (ks.IsKeyDown(Keys.E) && previousKeyboardState.IsKeyUp(Keys.E))
             {
                 wantUseSkill(SkillNumber.THREE);
             }
 
-            KeyboardState ks5 = Keyboard.GetState();
-            if (ks5.IsKeyDown(Keys.R) && previousKeyboardState.IsKeyUp(Keys.R))
+            if (ks.IsKeyDown(Keys.R) && previousKeyboardState.IsKeyUp(Keys.R))
             {
                 wantUseSkill(SkillNumber.FOUR);
             }
 
-            KeyboardState ks6 = Keyboard.GetState();
-            if (ks6.IsKeyDown(Keys.T) && previousKeyboardState.IsKeyUp(Keys.T))
+            if (ks.IsKeyDown(Keys.T) && previousKeyboardState.IsKeyUp(Keys.T))
             {
                 wantUseSkill(SkillNumber.FIVE);
             }
 
-            KeyboardState muteState = Keyboard.GetState();
-            if (muteState.IsKeyDown(Keys.F8) && previousKeyboardState.IsKeyUp(Keys.F8))
+            if (ks.IsKeyDown(Keys.F8) && previousKeyboardState.IsKeyUp(Keys.F8))
             {
                 MusicPlayer.musicEnable = !MusicPlayer.musicEnable;
             }
@@ -778,8 +769,7 @@ namespace Sepulcher.ClientSide.GameLogic
            
 
 
-            KeyboardState ks7 = Keyboard.GetState();
-            if(ks7.IsKeyDown(Keys.PageDown))
+            if(ks.IsKeyDown(Keys.PageDown))
             {
                // PageDown scales the camera's height 10% toward the ground (0) each frame, e.g.
                // Y 12 -> 10.8 -> 9.72, and brings its Z 10% nearer the look-at point. The look-at
@@ -788,22 +778,19 @@ namespace Sepulcher.ClientSide.GameLogic
                cameraPosition.Z = cameraLookAt.Z + (cameraPosition.Z - cameraLookAt.Z) * 0.9f;
             }
 
-            KeyboardState ksss1 = Keyboard.GetState();
             // Left and Right shift position and look-at together by 0.5 units per frame, so the
             // camera slides without turning.
-            if (ksss1.IsKeyDown(Keys.Left))
+            if (ks.IsKeyDown(Keys.Left))
             {
                 cameraPosition.X -= 0.5f;
                 cameraLookAt.X -= 0.5f;
             }
-            KeyboardState ksss2 = Keyboard.GetState();
-            if(ksss2.IsKeyDown(Keys.Right))
+            if(ks.IsKeyDown(Keys.Right))
             {
                 cameraPosition.X += 0.5f;
                 cameraLookAt.X += 0.5f;
             }
-            KeyboardState ksss3 = Keyboard.GetState();
-            if(ksss3.IsKeyDown(Keys.Up))
+            if(ks.IsKeyDown(Keys.Up))
             {
                 // Up and Down move the camera and its look-at point by the same step along the
                 // view's forward X and Z. This pans across the ground while keeping the viewing
@@ -815,7 +802,7 @@ namespace Sepulcher.ClientSide.GameLogic
                 cameraLookAt.Z += this.viewMatrix.Forward.Z;
             }
 
-            if(Keyboard.GetState().IsKeyDown(Keys.Down))
+            if(ks.IsKeyDown(Keys.Down))
             {
                 cameraPosition.X -= this.viewMatrix.Forward.X;
                 cameraPosition.Z -= this.viewMatrix.Forward.Z;

@@ -180,21 +180,21 @@ namespace Sepulcher.XNA
 
             if(freezeAfter == true)
             {
-                animationPlayer.StartClip(((SkinningData)skinningData).AnimationClips[animName], true, null); 
+                animationPlayer.StartClip(skinningData.AnimationClips[animName], true, null); 
             }
 
             else 
             {
                 if(loop == false && skinningData.AnimationClips.ContainsKey("Idle"))
                 {
-                    animationPlayer.StartClip(((SkinningData)skinningData).AnimationClips[animName], false, ((SkinningData)skinningData).AnimationClips["Idle"]); 
+                    animationPlayer.StartClip(skinningData.AnimationClips[animName], false, skinningData.AnimationClips["Idle"]); 
                 }
 
                 else 
                 {
                     // This passes false as well, so the loop flag on its own never makes a clip
                     // repeat here.
-                    animationPlayer.StartClip(((SkinningData)skinningData).AnimationClips[animName], false, null);
+                    animationPlayer.StartClip(skinningData.AnimationClips[animName], false, null);
                 }
             }
         }
