@@ -41,9 +41,9 @@ namespace Sepulcher.ClientSide
                 SpriteFont gameFontBig = content.Load<SpriteFont>("fonts/gamefont20");
                 SpriteFont gameFontMedium = content.Load<SpriteFont>("fonts/gamefont18");
 
-                Texture2D upCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_UP");
-                Texture2D downCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_DOWN");
-                Texture2D hoverCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_HOVER");
+                Texture2D notAffectedButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_UP");
+                Texture2D pressedButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_DOWN");
+                Texture2D hoverButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_HOVER");
                 Color textColor = Color.Wheat;
                 Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
 
@@ -54,9 +54,9 @@ namespace Sepulcher.ClientSide
                 int buttonHeight = 70;
 
                 Button back = new Button(buttonWidth, buttonHeight, gameFont, "Back");
-                back.setAllTextures(upCol);
-                back.PressedTexture = downCol;
-                back.HoverTexture = hoverCol;
+                back.setAllTextures(notAffectedButton);
+                back.PressedTexture = pressedButton;
+                back.HoverTexture = hoverButton;
                 back.ButtonAction_DOWN_LEFT = backSelected;
                 // Centres the button horizontally and keeps it 20 pixels above the bottom edge;
                 // e.g. 800x600 gives (300, 510).

@@ -45,12 +45,12 @@ namespace Sepulcher.ClientSide {
 
 				this.renderer = new SimpleRender(ScreenManager.GraphicsDevice);
 
-				SpriteFont f18 = content.Load<SpriteFont>("fonts/gamefont14");
+				SpriteFont font = content.Load<SpriteFont>("fonts/gamefont14");
 
 				Panel dialogPanel = new Panel(400, 200);
 				dialogPanel.Layout = new VerticalLayout(10, VerticalLayout.Align.Middle);
 
-				Label dialogQuestion = new Label("Do you realy want to exit game?", f18);
+				Label dialogQuestion = new Label("Do you realy want to exit game?", font);
 				dialogPanel.AddElement(dialogQuestion);
 
 				Panel dialogChoices = new Panel();
@@ -63,7 +63,7 @@ namespace Sepulcher.ClientSide {
 				int buttonWidth = 200;
 				int buttonHeight = 70;
 
-				Button NO = new Button(buttonWidth, buttonHeight, f18, "NO");
+				Button NO = new Button(buttonWidth, buttonHeight, font, "NO");
 				NO.setAllTextures(buttonTextureExit);
 				NO.PressedTexture = buttonTextureExitPressed;
 				NO.HoverTexture = buttonTextureExitHover;
@@ -71,7 +71,7 @@ namespace Sepulcher.ClientSide {
 				NO.Access = new Cervebar.CtuFit.XnaGuiElements.Element.Base.AccessStrategy.MouseAccess(false);
 				dialogChoices.AddElement(NO);
 
-				Button YES = new Button(buttonWidth, buttonHeight, f18, "YES");
+				Button YES = new Button(buttonWidth, buttonHeight, font, "YES");
 				YES.setAllTextures(buttonTextureExit);
 				YES.PressedTexture = buttonTextureExitPressed;
 				YES.HoverTexture = buttonTextureExitHover;

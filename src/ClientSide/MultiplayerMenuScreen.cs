@@ -23,8 +23,8 @@ namespace Sepulcher.ClientSide
         private TextField textfieldRoomCode;
         private Spinner spinner;
 
-        public MultiplayerMenuScreen(GameScreen backgournd)
-            : base(backgournd)
+        public MultiplayerMenuScreen(GameScreen background)
+            : base(background)
         {
         }
 
@@ -75,7 +75,7 @@ namespace Sepulcher.ClientSide
                 var panelServerIP = new Panel();
                 panelServerIP.Layout = new HorizontalLayout(10, HorizontalLayout.Align.CENTER);
 
-                var labelServerIP = new Label("Server IP:", font, new Color(255, 236, 159));
+                var labelServerIP = new Label("Server IP:", font, menuColor);
                 panelServerIP.AddElement(labelServerIP);
 
                 textfieldServerIP = new TextField(200, 40, font, textFieldColor, graphicsDevice); 
@@ -105,7 +105,7 @@ namespace Sepulcher.ClientSide
                 var panelNofPlayers = new Panel();
                 panelNofPlayers.Layout = new HorizontalLayout(10, HorizontalLayout.Align.CENTER);
 
-                var labelNofPlayers = new Label("Number of Players:", font, new Color(255, 236, 159));
+                var labelNofPlayers = new Label("Number of Players:", font, menuColor);
                 panelNofPlayers.AddElement(labelNofPlayers);
 
                 TextureCrate downArrow = new TextureCrate();

@@ -60,18 +60,18 @@ namespace Sepulcher.ClientSide
                 Label label = new Label(message, gameFont);
                 inner.AddElement(label);
 
-                Texture2D upCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_UP");
-                Texture2D downCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_DOWN");
-                Texture2D hoverCol = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_HOVER");
+                Texture2D notAffectedButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_UP");
+                Texture2D pressedButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_DOWN");
+                Texture2D hoverButton = content.Load<Texture2D>("screen/mainMenu/background2/buttonMAIN_HOVER");
 
 
                 int width = 200;
                 int height = 70;
 
                 Button okButton = new Button(width, height, gameFont, "OK");
-                okButton.setAllTextures(upCol);
-                okButton.PressedTexture = downCol;
-                okButton.HoverTexture = hoverCol;
+                okButton.setAllTextures(notAffectedButton);
+                okButton.PressedTexture = pressedButton;
+                okButton.HoverTexture = hoverButton;
                 // ExitScreen is overridden here, so pressing OK also re-enables the parent
                 // renderer.
                 okButton.ButtonAction_DOWN_LEFT = ExitScreen;
