@@ -44,7 +44,7 @@ namespace Sepulcher.XNA {
 			basicEffect.SpecularColor = new Vector3(0.25f, 0.25f, 0.25f);
 			basicEffect.SpecularPower = 5.0f;
 			basicEffect.Alpha = 1.0f;
-			basicEffect.DirectionalLight0.Enabled = false; ;
+			basicEffect.DirectionalLight0.Enabled = false;
 			// The enabled flag is set just above, so each block runs only when its light is
 			// switched on.
 			if (basicEffect.DirectionalLight0.Enabled) {

@@ -24,7 +24,7 @@ namespace Sepulcher.XNA
             // identity.
             if (boneIndex == 8)
             {
-                defaultTransformMatrix = Matrix.CreateFromYawPitchRoll(0, (float)(Math.PI), 0);
+                defaultTransformMatrix = Matrix.CreateFromYawPitchRoll(0, MathHelper.Pi, 0);
             }
         }
 

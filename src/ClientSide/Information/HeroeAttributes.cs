@@ -12,10 +12,10 @@ namespace Sepulcher.ClientSide.Information {
 		/// <summary>
 		/// Parameter order is lives, armor, speed, actions.
 		/// </summary>
-		public HeroeAttributes(int maxlifes, int maxarmor, int maxspeed, int actions) {
-			Armor = maxarmor;
-			Lifes = maxlifes;
-			Speed = maxspeed;
+		public HeroeAttributes(int lifes, int armor, int speed, int actions) {
+			Armor = armor;
+			Lifes = lifes;
+			Speed = speed;
 		    Actions = actions;
 		}
 	}

@@ -20,14 +20,14 @@ namespace Sepulcher.ClientSide.Information {
         /// properties are assigned in.
         /// </summary>
         public Skill(SkillNumber skillnumber, String name, String description,
-            String pTexP, String pTexN, String pTexH) {
+            String pathTexturePressed, String pathTextureNotAffected, String pathTextureHover) {
             this.Name = name;
             this.Description = description;
             this.SkillNumber = skillnumber;
 
-            this.PathTexture_PRESSED = pTexP;
-            this.PathTexture_HOVER = pTexH;
-            this.PathTexture_NOTAFFECTED = pTexN;
+            this.PathTexture_PRESSED = pathTexturePressed;
+            this.PathTexture_HOVER = pathTextureHover;
+            this.PathTexture_NOTAFFECTED = pathTextureNotAffected;
         }
     }
 }

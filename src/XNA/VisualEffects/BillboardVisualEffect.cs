@@ -17,7 +17,7 @@ namespace Sepulcher.XNA.VisualEffects
         /// Contains all texture the references
         /// </summary>
         public XnaHeroe owner;
-        public int countOScreens;
+        public int frameCount;
         public int speed;
         public Texture2D[] textureArray;
         public int time;
@@ -32,15 +32,15 @@ namespace Sepulcher.XNA.VisualEffects
         /// <summary>
         /// Offset from the owner's position; its Y is replaced by the fixed height 1.5.
         /// </summary>
-        Vector3 v = new Vector3(1.2f, 0.0f, 0.4f);
-        Vector3 newcamera = new Vector3(0, 0, 0);
+        Vector3 offset = new Vector3(1.2f, 0.0f, 0.4f);
+        Vector3 cameraPosition = new Vector3(0, 0, 0);
 
         public BillboardVisualEffect(GraphicsDevice graphicsDevice, IXnaGame xnaGame, Texture2D[] textures, EffectType type, SoundEffect sound, int soundDelay, int speed, float scaleX, float scaleY, bool block):
             base(graphicsDevice, scaleX, scaleY)
         {
             this.xnaGame = xnaGame;
             // The frame count is fixed from the array length at construction.
-            this.countOScreens = textures.Length;
+            this.frameCount = textures.Length;
             this.speed = speed;
             this.type = type;
             this.textureArray = textures;
@@ -60,15 +60,15 @@ namespace Sepulcher.XNA.VisualEffects
 
             // lets create the matrix to rotate any rendering
             // toward the camera, placed at the heroe that bears the effect
-            newcamera.X = xnaGame.getCameraPositionX();
-            newcamera.Z = xnaGame.getCameraPositionZ();
-            newcamera.Y = 0.0f;
+            cameraPosition.X = xnaGame.getCameraPositionX();
+            cameraPosition.Z = xnaGame.getCameraPositionZ();
+            cameraPosition.Y = 0.0f;
 
             //*** position has to be updated each cycle because the heroe might have moved and then we will place effect into the middle of nowhere
-            pos = owner.position + v;
+            pos = owner.position + offset;
             pos.Y = 1.5f;
 
-            basicEffect.World = Matrix.CreateBillboard(pos, newcamera, Vector3.Up, null);
+            basicEffect.World = Matrix.CreateBillboard(pos, cameraPosition, Vector3.Up, null);
 
             basicEffect.TextureEnabled = true;
             // The basicEffect is now a parameter in the Effect Technique
@@ -101,7 +101,7 @@ namespace Sepulcher.XNA.VisualEffects
         {
             // Resets time every cycle. Endless effects loop from the first frame; the others
             // report finished once.
-            if (time == (speed * this.countOScreens) - 1)
+            if (time == (speed * this.frameCount) - 1)
             {
                 time = 0;
                 if(this.endless)

@@ -72,21 +72,21 @@ namespace Sepulcher.XNA.VisualEffects
            
         }
 
-        public BillboardVisualEffect BiteEffect(XnaHeroe owener)
+        public BillboardVisualEffect BiteEffect(XnaHeroe owner)
         {
             return smite;
         }
 
-        public BillboardVisualEffect BloodEffect(XnaHeroe owener)
+        public BillboardVisualEffect BloodEffect(XnaHeroe owner)
         {
             return smite;
         }
-        public BillboardVisualEffect HealEffect(XnaHeroe owener)
+        public BillboardVisualEffect HealEffect(XnaHeroe owner)
         {
             return smite;
         }
 
-        public BillboardVisualEffect SmiteEffect(XnaHeroe owener)
+        public BillboardVisualEffect SmiteEffect(XnaHeroe owner)
         {
             return smite;
         }
